@@ -87,7 +87,7 @@ namespace CdaWrapper
                 Monitor.mVBValue.Add((byte)*(byte *)(pNativeMonitorInfo->mVBValue+i));
 
             for(int i = 0; i < 256; i++)
-                Monitor.mBitMask.Add((byte)*(byte *)(pNativeMonitorInfo->mVBValue+i));
+                Monitor.mBitMask.Add((byte)*(byte *)(pNativeMonitorInfo->mBitMask+i));
         }
 
         /// <summary>
