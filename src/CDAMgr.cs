@@ -179,5 +179,56 @@ namespace CdaWrapper
             Monitor.mVendorName = new string(pNativeMonitorInfo->mVendorName);
             Monitor.mMaxLogSize = (uint)(*(int*)&pNativeMonitorInfo->mMaxLogSize);
         }
+
+        /// <summary>
+        /// Convert native GUID to CLR Guid; both hold Data1, Data2, Data3 and Data4[8] in the same layout
+        /// </summary>
+        private unsafe Guid FromNativeGUID(CDA.GUID* pGuid)
+        {
+            return *(Guid*)pGuid;
+        }
+
+        /// <summary>
+        /// Create the CLR monitor that the native record's mType names and fill it from the record
+        /// </summary>
+        public unsafe object GetClrMonitor(IntPtr pMonitor)
+        {
+            // Every native record begins with mVersion, mType.
+            byte* pNative = (byte*)pMonitor;
+            uint type = (uint)(*(int*)(pNative + sizeof(uint)));
+            switch (type)
+            {
+                case CDA.S2PC_CUSTOM_MONITOR_TYPE:
+                    S2PC_CUSTOM_MONITOR s2pc = new S2PC_CUSTOM_MONITOR();
+                    FillClrS2PcCustomMonitor(pNative, s2pc);
+                    return s2pc;
+                case CDA.F2PC_CUSTOM_MONITOR_TYPE:
+                    F2PC_CUSTOM_MONITOR f2pc = new F2PC_CUSTOM_MONITOR();
+                    FillClrFax2PcCustomMonitor(pNative, f2pc);
+                    return f2pc;
+                case CDA.SNMP_AGENT_MONITOR2_TYPE:
+                    SNMP_AGENT_MONITOR2 snmp = new SNMP_AGENT_MONITOR2();
+                    FillClrSnmpCustomMonitor(pNative, snmp);
+                    return snmp;
+                case CDA.USB_MONITOR2_TYPE:
+                    USB_MONITOR2 usb = new USB_MONITOR2();
+                    FillClrUsbMonitor(pNative, usb);
+                    return usb;
+                case CDA.SPOOLER_MONITOR_TYPE:
+                    SPOOLER_MONITOR spooler = new SPOOLER_MONITOR();
+                    FillClrSpoolerMonitor(pNative, spooler);
+                    return spooler;
+                case CDA.SYSTRAY_MONITOR_TYPE:
+                    SYSTRAY_MONITOR sysTray = new SYSTRAY_MONITOR();
+                    FillClrSysTrayMonitor(pNative, sysTray);
+                    return sysTray;
+                case CDA.ALERT_CUSTOM_MONITOR_TYPE:
+                    ALERT_CUSTOM_MONITOR alert = new ALERT_CUSTOM_MONITOR();
+                    FillClrAlertCustomMonitor(pNative, alert);
+                    return alert;
+                default:
+                    throw new ArgumentException("Unknown native monitor type " + type, nameof(pMonitor));
+            }
+        }
     }
 }
