@@ -11,11 +11,6 @@ public unsafe class CDAMgrTests
         text.AsSpan().CopyTo(new Span<char>(buffer, 255));
     }
 
-    static object Convert(void* record)
-    {
-        return new CDAMgr().GetClrMonitor((IntPtr)record);
-    }
-
     [Fact]
     public void ScanToPcRecordConverts()
     {
@@ -27,7 +22,7 @@ public unsafe class CDAMgrTests
             r.mMonitorCLSID.Data4[i] = (byte)(9 + i);
         Put(r.mDeviceCommIdentifier.mChars, "usb:1");
         Put(r.mVendorName.mChars, "Acme");
-        S2PC_CUSTOM_MONITOR m = (S2PC_CUSTOM_MONITOR)Convert(&r);
+        S2PC_CUSTOM_MONITOR m = (S2PC_CUSTOM_MONITOR)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 10, 1, 11, 12, 4294967295 }, new[] { m.mVersion, m.mType, m.mFlags, m.mConnectionType, m.mScanDeviceType });
         Assert.Equal(Clsid, m.mMonitorCLSID);
         Assert.Equal(new[] { "usb:1", "", "Acme" }, new[] { m.mDeviceCommIdentifier, m.mDeviceUniqueKey, m.mVendorName });
@@ -42,7 +37,7 @@ public unsafe class CDAMgrTests
         Put(r.mDeviceCommIdentifier.mChars, "fax:2");
         Put(r.mDeviceUniqueKey.mChars, "key-2");
         Put(r.mVendorName.mChars, "FaxCo");
-        F2PC_CUSTOM_MONITOR m = (F2PC_CUSTOM_MONITOR)Convert(&r);
+        F2PC_CUSTOM_MONITOR m = (F2PC_CUSTOM_MONITOR)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 20, 2, 21, 22 }, new[] { m.mVersion, m.mType, m.mFlags, m.mConnectionType });
         Assert.Equal(Clsid, m.mMonitorCLSID);
         Assert.Equal(new[] { "fax:2", "key-2", "FaxCo" }, new[] { m.mDeviceCommIdentifier, m.mDeviceUniqueKey, m.mVendorName });
@@ -55,7 +50,7 @@ public unsafe class CDAMgrTests
         Put(r.mCommunityName, "public");
         r.mVBValue[0] = 1; r.mVBValue[255] = 2;
         r.mBitMask[0] = 3; r.mBitMask[255] = 4;
-        SNMP_AGENT_MONITOR2 m = (SNMP_AGENT_MONITOR2)Convert(&r);
+        SNMP_AGENT_MONITOR2 m = (SNMP_AGENT_MONITOR2)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 30, 3, 31, 32, 161, 33, 34, 35, 36, 37, 38 }, new[] { m.mVersion, m.mType, m.mPollingInterval, m.mFlags, m.mPort, m.mPDUType, m.mErrorStatus, m.mTimeOut, m.mRetryCount, m.mVBIndex, m.mVBASN1Type });
         Assert.Equal("public", m.mCommunityName);
         Assert.Equal(new[] { 256, 1, 2, 256, 3, 4 }, new[] { m.mVBValue.Count, m.mVBValue[0], m.mVBValue[255], m.mBitMask.Count, m.mBitMask[0], m.mBitMask[255] });
@@ -72,7 +67,7 @@ public unsafe class CDAMgrTests
         r.mInData[0] = 5; r.mInData[255] = 6;
         r.mOutData[0] = 7; r.mOutData[255] = 8;
         r.mBitMask[0] = 9; r.mBitMask[255] = 10;
-        USB_MONITOR2 m = (USB_MONITOR2)Convert(&r);
+        USB_MONITOR2 m = (USB_MONITOR2)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 40, 4, 41, 42, 43, 0x04F9_0042, 44 }, new[] { m.mVersion, m.mType, m.mPollingInterval, m.mFlags, m.mPort, m.mVIDPID, m.mIOControlCode });
         Assert.Equal(Clsid, m.mDeviceInterface);
         Assert.Equal(new[] { "USB\\VID_04F9", "USB001" }, new[] { m.mDeviceID, m.mPortName });
@@ -86,7 +81,7 @@ public unsafe class CDAMgrTests
         Put(r.mPrinterName, "Office");
         Put(r.mDriverName, "PCL6");
         Put(r.mPortName, "LPT1:");
-        SPOOLER_MONITOR m = (SPOOLER_MONITOR)Convert(&r);
+        SPOOLER_MONITOR m = (SPOOLER_MONITOR)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 50, 5 }, new[] { m.mVersion, m.mType });
         Assert.Equal(new[] { "Office", "PCL6", "LPT1:" }, new[] { m.mPrinterName, m.mDriverName, m.mPortName });
     }
@@ -98,7 +93,7 @@ public unsafe class CDAMgrTests
         Put(r.mIconPath, "icon.ico");
         Put(r.mMenuPath, "menu.xml");
         Put(r.mToolTip, "Ready");
-        SYSTRAY_MONITOR m = (SYSTRAY_MONITOR)Convert(&r);
+        SYSTRAY_MONITOR m = (SYSTRAY_MONITOR)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 60, 6, 61, 62, 63 }, new[] { m.mVersion, m.mType, m.mFlags, m.mIconID, m.mIconIndex });
         Assert.Equal(new[] { "icon.ico", "menu.xml", "Ready" }, new[] { m.mIconPath, m.mMenuPath, m.mToolTip });
     }
@@ -110,7 +105,7 @@ public unsafe class CDAMgrTests
         Guid clsid = Clsid;
         r.mMonitorCLSID = *(CDA.GUID*)&clsid;
         Put(r.mVendorName, "AlertCo");
-        ALERT_CUSTOM_MONITOR m = (ALERT_CUSTOM_MONITOR)Convert(&r);
+        ALERT_CUSTOM_MONITOR m = (ALERT_CUSTOM_MONITOR)new CDAMgr().GetClrMonitor((IntPtr)(&r));
         Assert.Equal(new uint[] { 70, 7, 71, 72, 73, 74, 75 }, new[] { m.mVersion, m.mType, m.mFlags, m.mAlertTypeFlags, m.mPrinterAlertInterval, m.mEmailAlertInterval, m.mMaxLogSize });
         Assert.Equal(Clsid, m.mMonitorCLSID);
         Assert.Equal("AlertCo", m.mVendorName);
