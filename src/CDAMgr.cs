@@ -83,10 +83,10 @@ namespace CdaWrapper
             // Exactly 256 bytes are copied no matter how many are meaningful. Add appends, so a
             // list that is not empty on entry ends up with more than 256 entries.
             for(int i = 0; i < 256; i++)
-                Monitor.mVBValue.Add((byte)*(byte *)(pNativeMonitorInfo->mVBValue+i));
+                Monitor.mVBValue.Add(*(pNativeMonitorInfo->mVBValue+i));
 
             for(int i = 0; i < 256; i++)
-                Monitor.mBitMask.Add((byte)*(byte *)(pNativeMonitorInfo->mBitMask+i));
+                Monitor.mBitMask.Add(*(pNativeMonitorInfo->mBitMask+i));
         }
 
         /// <summary>
@@ -112,13 +112,13 @@ namespace CdaWrapper
             Monitor.mPortName = new string(pNativeMonitorInfo->mPortName);
             Monitor.mIOControlCode = (uint)(*(int*)&pNativeMonitorInfo->mIOControlCode);
             for(int i = 0; i < 256; i++)
-                Monitor.mInData.Add((byte)*(byte*)(pNativeMonitorInfo->mInData+i));
+                Monitor.mInData.Add(*(pNativeMonitorInfo->mInData+i));
 
             for(int i = 0; i < 256; i++)
-                Monitor.mOutData.Add((byte)*(byte*)(pNativeMonitorInfo->mOutData+i));
+                Monitor.mOutData.Add(*(pNativeMonitorInfo->mOutData+i));
 
             for(int i = 0; i < 256; i++)
-                Monitor.mBitMask.Add((byte)*(byte*)(pNativeMonitorInfo->mBitMask+i));
+                Monitor.mBitMask.Add(*(pNativeMonitorInfo->mBitMask+i));
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace CdaWrapper
         {
             // Every native record begins with mVersion, mType.
             byte* pNative = (byte*)pMonitor;
-            uint type = (uint)(*(int*)(pNative + sizeof(uint)));
+            uint type = *(uint*)(pNative + sizeof(uint));
             switch (type)
             {
                 case CDA.S2PC_CUSTOM_MONITOR_TYPE:
